@@ -200,14 +200,4 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         string full = System.IO.Path.GetFullPath(System.IO.Path.Combine(baseDir, fileName));
         return full.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase);
     }
-    protected System.Web.Profile.DefaultProfile Profile {
-        get {
-            return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-        }
-    }
-    protected ASP.global_asax ApplicationInstance {
-        get {
-            return ((ASP.global_asax)(this.Context.ApplicationInstance));
-        }
-    }
 }

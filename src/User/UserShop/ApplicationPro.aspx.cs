@@ -1,5 +1,5 @@
-using ZoomLa.Components;
-using ZoomLa.BLL;
+using EvreTix.Components;
+using EvreTix.BLL;
 using System;
 using System.Data;
 using System.Web;
@@ -8,8 +8,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using ZoomLa.Model;
-using ZoomLa.Common;
+using EvreTix.Model;
+using EvreTix.Common;
 
 public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
 {
@@ -214,7 +214,7 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
         }
         else
         {
-            ZoomLa.Common.function.JsAlert("你还没点击添加交换商品");
+            EvreTix.Common.function.JsAlert("你还没点击添加交换商品");
         }
     }
 

@@ -5,9 +5,9 @@ using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
-using ZoomLa.BLL;
-using ZoomLa.Model;
-using ZoomLa.Common;
+using EvreTix.BLL;
+using EvreTix.Model;
+using EvreTix.Common;
 
 public partial class User_UserShop_AddFlowerPack : System.Web.UI.Page
 {
@@ -18,7 +18,7 @@ public partial class User_UserShop_AddFlowerPack : System.Web.UI.Page
         buser.CheckIsLogin();
         if (!IsPostBack)
         {
-            LblSiteName.Text = ZoomLa.Components.SiteConfig.SiteInfo.SiteName;
+            LblSiteName.Text = EvreTix.Components.SiteConfig.SiteInfo.SiteName;
             int id = DataConverter.CLng(Request.QueryString["id"]);
             if (id > 0)
             {
