@@ -1,0 +1,8 @@
+namespace EvreTix.Model
+{
+    public class M_PayPlat
+    {
+        public int ID { get; set; }
+        public string PayPlatName { get; set; }
+    }
+}
