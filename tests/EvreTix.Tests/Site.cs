@@ -38,8 +38,9 @@ namespace EvreTix.Tests
             server = Process.Start(info);
             for (int i = 0; i < 240; i++)
             {
-                try { new Browser(this).Get("/User/Login.aspx"); return; }
-                catch (Exception) { Thread.Sleep(500); }
+                try { if (new Browser(this).Get("/User/Login.aspx").Contains("TxtUserName")) return; }
+                catch (Exception) { }
+                Thread.Sleep(500);
             }
             throw new Exception("the site did not start");
         }
@@ -54,6 +55,12 @@ namespace EvreTix.Tests
 
         /// <summary>Runs SQL on the site's database, as a test's own setup or check.</summary>
         public string Sql(string sql) { return Run("sqlite3", Db + " \"" + sql.Replace("\"", "\\\"") + "\""); }
+
+        /// <summary>A new member (password lily123) for a test that needs a shop of its own; returns the UserID.</summary>
+        public int NewMember(string name)
+        {
+            return int.Parse(Sql("insert into ZL_User (UserName, UserPwd, salt, Email, GroupID) values ('" + name + "', 'b42669c97237ef087cc18c67afaac878', '', '', 1); select last_insert_rowid();"));
+        }
 
         public void Dispose()
         {
@@ -88,6 +95,27 @@ namespace EvreTix.Tests
             }
         }
 
+        public static Dictionary<string, string> Form(params string[] pairs)
+        {
+            var form = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
+        static string Attr(string tag, string name)
+        {
+            var m = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return m.Success ? WebUtility.HtmlDecode(m.Groups[1].Value) : null;
+        }
+
+        /// <summary>Posts the form back as a click on the control of that name, or a change of its value.</summary>
+        public string PostBack(string target, params string[] pairs)
+        {
+            var fields = Form(pairs);
+            fields["__EVENTTARGET"] = target;
+            return Post(fields);
+        }
+
         HttpResponseMessage Send(HttpRequestMessage request)
         {
             var response = http.SendAsync(request).Result;
@@ -106,9 +134,26 @@ namespace EvreTix.Tests
         /// <summary>The page's hidden inputs and the given fields, posted to the form's own address.</summary>
         public string Post(Dictionary<string, string> fields, string fileField = null, string fileName = null, byte[] file = null)
         {
-            var values = Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]*)\" id=\"[^\"]*\" value=\"([^\"]*)\"")
-                .Cast<Match>().ToDictionary(m => WebUtility.HtmlDecode(m.Groups[1].Value), m => WebUtility.HtmlDecode(m.Groups[2].Value));
-            foreach (var f in fields) values[f.Key] = f.Value;
+            var values = new Dictionary<string, string>();
+            foreach (Match m in Regex.Matches(Html, "<input [^>]*>"))
+            {
+                string name = Attr(m.Value, "name"), type = Attr(m.Value, "type") ?? "text";
+                if (name == null || type == "submit" || type == "file" || ((type == "checkbox" || type == "radio") && !m.Value.Contains("checked"))) continue;
+                values[name] = Attr(m.Value, "value") ?? (type == "checkbox" ? "on" : "");
+            }
+            foreach (Match m in Regex.Matches(Html, "<select [^>]*>.*?</select>", RegexOptions.Singleline))
+            {
+                var option = Regex.Match(m.Value, "<option selected=\"selected\"[^>]*>");
+                if (!option.Success) option = Regex.Match(m.Value, "<option [^>]*>");
+                if (option.Success) values[Attr(m.Value, "name")] = Attr(option.Value, "value");
+            }
+            foreach (Match m in Regex.Matches(Html, "<textarea [^>]*name=\"([^\"]*)\"[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
+                values[WebUtility.HtmlDecode(m.Groups[1].Value)] = WebUtility.HtmlDecode(m.Groups[2].Value.TrimStart('\r', '\n'));
+            foreach (var f in fields)
+            {
+                if (f.Value == null) values.Remove(f.Key);
+                else values[f.Key] = f.Value;
+            }
             string action = WebUtility.HtmlDecode(Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
             var uri = new Uri(new Uri(site.BaseUrl + Url), action);
             HttpContent content = new FormUrlEncodedContent(values);

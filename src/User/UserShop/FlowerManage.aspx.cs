@@ -87,7 +87,7 @@ public partial class User_UserShop_FlowerManage : System.Web.UI.Page
                     mapp.Flo_FestlPrice = DataConverter.CDouble(dr["Flo_FestlPrice"].ToString());
                     mapp.Flo_FestPeriod = (dr["Flo_FestPeriod"]).ToString();
                     mapp.Flo_UserPrice = (dr["Flo_UserPrice"]).ToString();
-                    mapp.Flo_UserType = DataConverter.CLng(dr["Flo_Type"]);
+                    mapp.Flo_UserType = DataConverter.CLng(dr["Flo_UserType"]);
                     mapp.UpdateTime = System.DateTime.Now;
                     mapp.isEnougth = 0;
                     buserflo.GetInserORUpdat(mapp);
