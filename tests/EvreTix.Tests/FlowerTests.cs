@@ -11,13 +11,6 @@ namespace EvreTix.Tests
         readonly SiteFixture site;
         public FlowerTests(SiteFixture site) { this.site = site; }
 
-        Browser NewShop(out int uid)
-        {
-            string name = "shop" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            uid = site.NewMember(name);
-            return new Browser(site, name, "lily123");
-        }
-
         [Fact]
         public void FlowerManageCopiesTheCatalogueOnFirstVisitPagesAndOpensTheEditor()
         {
@@ -25,7 +18,7 @@ namespace EvreTix.Tests
             visitor.Get("/User/UserShop/FlowerManage.aspx");
             Assert.StartsWith("/User/Login.aspx?ReturnUrl=", visitor.Url);
 
-            var shop = NewShop(out int uid);
+            var shop = site.NewMember(out int uid);
             shop.Get("/User/UserShop/FlowerManage.aspx");
             Assert.Equal("6", site.Sql("select count(*) from ZL_UserFloral where UserId=" + uid));
             Assert.Contains("<td>满天星</td><td>配花材</td><td>玫瑰类</td>", shop.Html);
@@ -50,7 +43,7 @@ namespace EvreTix.Tests
         [Fact]
         public void FlowerModifySavesThePricesAndRepricesBoundBouquets()
         {
-            var shop = NewShop(out int uid);
+            var shop = site.NewMember(out int uid);
             shop.Get("/User/UserShop/FlowerManage.aspx");
             string row = site.Sql("select ID from ZL_UserFloral where UserId=" + uid + " and FID=1");
             string product = site.Sql("insert into ZL_UserProduct (UserID, Proname, ProClass, LinPrice) values (" + uid + ", '自助订花', 1, 0); select last_insert_rowid();");
@@ -77,7 +70,7 @@ namespace EvreTix.Tests
         [Fact]
         public void UnsuppliedFlowersLeaveSelectFlower()
         {
-            var shop = NewShop(out int uid);
+            var shop = site.NewMember(out int uid);
             shop.Get("/User/UserShop/UpdateFlowerEn.aspx");
             Assert.Equal(5, Regex.Matches(shop.Html, "type=\"checkbox\"[^>]*checked=\"checked\"").Count);
             shop.Post(Form("reppei$ctl00$chbox", null, "btn", "保存"));

@@ -56,10 +56,12 @@ namespace EvreTix.Tests
         /// <summary>Runs SQL on the site's database, as a test's own setup or check.</summary>
         public string Sql(string sql) { return Run("sqlite3", Db + " \"" + sql.Replace("\"", "\\\"") + "\""); }
 
-        /// <summary>A new member (password lily123) for a test that needs a shop of its own; returns the UserID.</summary>
-        public int NewMember(string name)
+        /// <summary>A new member (password lily123) for a test that needs a shop of its own, signed in.</summary>
+        public Browser NewMember(out int uid)
         {
-            return int.Parse(Sql("insert into ZL_User (UserName, UserPwd, salt, Email, GroupID) values ('" + name + "', 'b42669c97237ef087cc18c67afaac878', '', '', 1); select last_insert_rowid();"));
+            string name = "shop" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            uid = int.Parse(Sql("insert into ZL_User (UserName, UserPwd, salt, Email, GroupID) values ('" + name + "', 'b42669c97237ef087cc18c67afaac878', '', '', 1); select last_insert_rowid();"));
+            return new Browser(this, name, "lily123");
         }
 
         public void Dispose()
