@@ -93,6 +93,7 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
         LinkButton lbt = (LinkButton)sender;
         GridViewRow Item = (GridViewRow)lbt.NamingContainer;
         GridView2.EditIndex = Item.RowIndex;
+        RepNodeBind2();
     }
 
     //删出数字
@@ -128,6 +129,7 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
         LinkButton lbt = (LinkButton)sender;
         GridViewRow Item = (GridViewRow)lbt.NamingContainer;
         GridView4.EditIndex = Item.RowIndex;
+        RepNodeBind4();
     }
 
     //删出数字

@@ -18,8 +18,8 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
         {
             buser.CheckIsLogin();
             int login = buser.GetLogin().UserID;
-            int cid = string.IsNullOrEmpty(Request.QueryString["C_ID"].ToString()) ? 0 : DataConverter.CLng(Request.QueryString["C_ID"]);
-            string menu = string.IsNullOrEmpty(Request.QueryString["menu"].ToString()) ? "0" : Request.QueryString["menu"].ToString();
+            int cid = string.IsNullOrEmpty(Request.QueryString["C_ID"]) ? 0 : DataConverter.CLng(Request.QueryString["C_ID"]);
+            string menu = string.IsNullOrEmpty(Request.QueryString["menu"]) ? "0" : Request.QueryString["menu"].ToString();
             if (cid == 0 || menu == "0")
             {
                 function.WriteErrMsg("缺少用户ID参数！");
@@ -156,6 +156,7 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
             LinkButton lb = (LinkButton)sender;
             GridViewRow Row = (GridViewRow)lb.NamingContainer;
             GridView2.EditIndex = Row.RowIndex;
+            RepNodeBind2();
         }
         else
         {
@@ -186,6 +187,7 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
             LinkButton lb = (LinkButton)sender;
             GridViewRow Row = (GridViewRow)lb.NamingContainer;
             GridView4.EditIndex = Row.RowIndex;
+            RepNodeBind4();
         }
         else
         {
