@@ -1,4 +1,4 @@
-using System.Collections.Generic;
+using System;
 using System.Data;
 using EvreTix.Common;
 using EvreTix.DAL;
@@ -32,14 +32,8 @@ namespace EvreTix.BLL
             {
                 return false;
             }
-            List<object> values = new List<object>();
-            List<string> marks = new List<string>();
-            foreach (string id in ids.Split(','))
-            {
-                marks.Add("@p" + values.Count);
-                values.Add(DataConverter.CLng(id));
-            }
-            return SqlHelper.Exec("delete from ZL_S_FloGoods where ID in (" + string.Join(",", marks) + ")", values.ToArray()) > 0;
+            object[] values = Array.ConvertAll(ids.Split(','), id => (object)DataConverter.CLng(id));
+            return SqlHelper.Exec("delete from ZL_S_FloGoods where ID in (" + SqlHelper.Marks(values.Length) + ")", values) > 0;
         }
     }
 }

@@ -53,8 +53,7 @@ namespace EvreTix.BLL
                 names.Add(dr["FieldName"].ToString());
                 values.Add(dr["FieldValue"]);
             }
-            string sql = "insert into " + common.TableName + " (" + string.Join(",", names) + ") values (" + string.Join(",", names.ConvertAll(n => "@p" + names.IndexOf(n))) + ");select last_insert_rowid();";
-            int itemId = DataConverter.CLng(SqlHelper.Scalar(sql, values.ToArray()));
+            int itemId = DataConverter.CLng(SqlHelper.Scalar("insert into " + common.TableName + " (" + string.Join(",", names) + ") values (" + SqlHelper.Marks(names.Count) + ");select last_insert_rowid();", values.ToArray()));
             common.ItemID = itemId;
             SqlHelper.Insert("ZL_CommonModel", common, "GeneralID");
             product.ItemID = itemId;

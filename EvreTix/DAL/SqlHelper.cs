@@ -59,8 +59,19 @@ namespace EvreTix.DAL
             PropertyInfo[] props = Array.FindAll(model.GetType().GetProperties(), p => p.Name != key);
             string[] names = Array.ConvertAll(props, p => p.Name);
             object[] values = Array.ConvertAll(props, p => p.GetValue(model, null));
-            string sql = "insert into " + table + " (" + string.Join(",", names) + ") values (" + string.Join(",", Array.ConvertAll(names, n => "@p" + Array.IndexOf(names, n))) + ");select last_insert_rowid();";
-            return Convert.ToInt32(Scalar(sql, values));
+            return Convert.ToInt32(Scalar("insert into " + table + " (" + string.Join(",", names) + ") values (" + Marks(names.Length) + ");select last_insert_rowid();", values));
+        }
+        /// <summary>
+        /// "@p0,@p1,..." 共 count 个参数
+        /// </summary>
+        public static string Marks(int count)
+        {
+            string[] marks = new string[count];
+            for (int i = 0; i < count; i++)
+            {
+                marks[i] = "@p" + i;
+            }
+            return string.Join(",", marks);
         }
         /// <summary>
         /// 按主键更新模型的每个属性
