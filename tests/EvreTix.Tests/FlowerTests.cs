@@ -45,13 +45,13 @@ namespace EvreTix.Tests
         {
             var shop = site.NewMember(out int uid);
             shop.Get("/User/UserShop/FlowerManage.aspx");
-            string row = site.Sql("select ID from ZL_UserFloral where UserId=" + uid + " and FID=1");
+            string row = site.Sql("select ID from ZL_UserFloral where UserId=" + uid + " and FID=6");
             string product = site.Sql("insert into ZL_UserProduct (UserID, Proname, ProClass, LinPrice) values (" + uid + ", '自助订花', 1, 0); select last_insert_rowid();");
             site.Sql("insert into ZL_BindFlolar (Shopid, BindSid, SNum, Userid) values (" + product + ", " + row + ", 3, " + uid + ")");
 
             shop.Get("/User/UserShop/FlowerModify.aspx?ID=" + row);
-            Assert.Contains("value=\"红玫瑰\"", shop.Html);
-            Assert.Contains("type=\"text\" value=\"4.8\" name=\"userPrice\"", shop.Html);
+            Assert.Contains("value=\"包装纸\"", shop.Html);
+            Assert.Contains("type=\"text\" value=\"10\" name=\"userPrice\"", shop.Html);
             shop.PostBack("rdoUserPrice$1", "rdoUserPrice", "1");
             Assert.Contains("repGroup$ctl01$GroupPrice", shop.Html);
             Assert.DoesNotContain("name=\"userPrice\"", shop.Html);
