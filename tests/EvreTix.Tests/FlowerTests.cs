@@ -1,4 +1,5 @@
 using System;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using Xunit;
 using static EvreTix.Tests.Browser;
@@ -83,6 +84,8 @@ namespace EvreTix.Tests
             Assert.Contains("<td>勿忘我</td><td>3</td>", shop.Html);
             Assert.Contains("<img src=../../uploadfiles/flower/rose.jpg border=0 width=60 height=45>", shop.Html);
             Assert.Contains("<img src=../../UploadFiles/nopic.gif border=0 width=60 height=45></td><td>勿忘我", shop.Html);
+            foreach (Match img in Regex.Matches(shop.Html, "<img src=../../(\\S+)"))
+                Assert.StartsWith("image/", new HttpClient().GetAsync(site.BaseUrl + "/" + img.Groups[1].Value).Result.EnsureSuccessStatusCode().Content.Headers.ContentType.MediaType);
         }
 
         [Fact]

@@ -26,7 +26,7 @@ namespace EvreTix.Tests
             while (!File.Exists(Path.Combine(repo, "EvreTix.sln"))) repo = Path.GetDirectoryName(repo.TrimEnd('/'));
             Root = Path.Combine(Path.GetTempPath(), "evretix-" + Guid.NewGuid().ToString("N"));
             Run("cp", "-r " + Path.Combine(repo, "src") + " " + Root);
-            Run("rm", "-rf " + Path.Combine(Root, "App_Data") + " " + Path.Combine(Root, "UploadFiles"));
+            Run("rm", "-rf " + Path.Combine(Root, "App_Data") + " " + Path.Combine(Root, "UploadFiles", "iServer"));
             Db = Path.Combine(Root, "App_Data", "EvreTix.db");
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
