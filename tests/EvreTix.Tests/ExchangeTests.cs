@@ -32,6 +32,8 @@ namespace EvreTix.Tests
 
             proposer.Get("/User/UserShop/ApplicationPro.aspx?UserID=" + uid);
             Assert.Contains("alert('不能跟自己交换')", proposer.Html);
+            proposer.Get("/User/UserShop/ApplicationPro.aspx");
+            Assert.Contains(">甲</span>", proposer.Html);
 
             proposer.Get("/User/UserShop/ApplicationPro.aspx?UserID=" + partner);
             Assert.Contains(">戊</span>", proposer.Html);
@@ -59,7 +61,7 @@ namespace EvreTix.Tests
             proposer.Post(Form("GridView4$ctl02$TextBox1", "2", "GridView4$ctl02$Button6", "确定"));
             Assert.Contains("总价值为:40", proposer.Html);
 
-            proposer.Post(Form("CheckBox1", "on", "Button2", "提交"));
+            proposer.Post(Form("HiddenUserID", partner.ToString(), "CheckBox1", "on", "Button2", "提交"));
             Assert.Contains("alert('提交成功')", proposer.Html);
             string exchange = site.Sql("select C_ID from ZL_ExChange where UserID=" + uid);
             Assert.Equal(partner + "|1|1|0", site.Sql("select PUserID||'|'||Talk||'|'||UserLock||'|'||PUserLock from ZL_ExChange where C_ID=" + exchange));
@@ -81,7 +83,9 @@ namespace EvreTix.Tests
             Assert.Contains("缺少用户ID参数！", user.Html);
             user.Get(page + "PUser");
             Assert.Contains("你无权限查看本页面", user.Html);
-            Assert.Contains("你无权限查看本页面", new Browser(site, "rose", "rose123").Get(page + "User"));
+            var rose = new Browser(site, "rose", "rose123");
+            Assert.Contains("你无权限查看本页面", rose.Get(page + "User"));
+            Assert.Contains("你无权限查看本页面", rose.Get(page + "x"));
 
             user.Get(page + "User");
             Assert.Contains("总价值为:20", user.Html);

@@ -24,7 +24,7 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
             buser.CheckIsLogin();
             int UserID = buser.GetLogin().UserID;
             HiddenUserID.Value = UserID.ToString();
-            int PUserID = string.IsNullOrEmpty(Request.QueryString["UserID"].ToString()) ? 0 : DataConverter.CLng(Request.QueryString["userid"]);
+            int PUserID = string.IsNullOrEmpty(Request.QueryString["UserID"]) ? 0 : DataConverter.CLng(Request.QueryString["userid"]);
             HiddenPUserID.Value = PUserID.ToString();
             M_UserInfo UserInfo = buser.GetUserByUserID(DataConverter.CLng(HiddenUserID.Value));
             M_UserInfo UserInfo2 = buser.GetUserByUserID(DataConverter.CLng(HiddenPUserID.Value));
@@ -36,6 +36,11 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
             }
             RepNodeBind1();
             RepNodeBind3();
+        }
+        else
+        {
+            buser.CheckIsLogin();
+            HiddenUserID.Value = buser.GetLogin().UserID.ToString();
         }
     }
     //user1

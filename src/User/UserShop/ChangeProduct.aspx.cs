@@ -34,6 +34,10 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
             HiddenExState.Value = model.EState.ToString();
             HiddenExID.Value = cid.ToString();
             HiddenMenu.Value = menu;
+            if (menu != "User" && menu != "PUser")
+            {
+                function.WriteErrMsg("你无权限查看本页面");
+            }
             M_UserInfo mif1 = buser.GetUserByUserID(model.UserID);
             M_UserInfo mif2 = buser.GetUserByUserID(model.PUserID);
             LabelU1.Text = mif1.UserName;
