@@ -44,6 +44,10 @@ namespace EvreTix.Tests
             shop.Get("/User/UserShop/FloGoodsManage.aspx");
             Assert.Contains("<td>甲</td><td>1</td><td>shop", shop.Html);
             Assert.DoesNotContain("开业花篮", shop.Html);
+            var rose = new Browser(site, "rose", "rose123");
+            rose.Get("/User/UserShop/FloGoodsManage.aspx?menu=del&id=900" + uid);
+            rose.Post(Form("Item", ids[2], "Button3", "删除选中"));
+            Assert.Equal("甲,乙,丙,丁,戊", site.Sql("select group_concat(GoodsName) from ZL_S_FloGoods where UserID=" + uid));
 
             shop.Get("/User/UserShop/FloGoodsManage.aspx?menu=del&id=900" + uid);
             Assert.Contains("alert('删除成功！')", shop.Html);

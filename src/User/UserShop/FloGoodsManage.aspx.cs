@@ -28,7 +28,7 @@ public partial class User_UserShop_FloGoodsManage : System.Web.UI.Page
             {
 
                 int id = DataConverter.CLng(Request.QueryString["id"]);
-                bool dr = bsflogoods.DeleteByGroupID(id);
+                bool dr = bsflogoods.DeleteByGroupID(id, buser.GetLogin().UserID);
                 if (dr) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除成功！')</script>"); }
             }
             Bind();
@@ -52,7 +52,7 @@ public partial class User_UserShop_FloGoodsManage : System.Web.UI.Page
     private void Bind()
     {
         DataTable dt = bsflogoods.GetSelects(buser.GetLogin().UserID);
-        if (dt != null && dt.Rows.Count > 0)
+        if (dt != null)
         {
             Repeater1.DataSource = dt.DefaultView; Repeater1.DataBind();
         }
@@ -61,7 +61,7 @@ public partial class User_UserShop_FloGoodsManage : System.Web.UI.Page
     protected void Button3_Click(object sender, EventArgs e)
     {
         string id = Request.Form["Item"];
-        bool dr = bsflogoods.DeleteByIds(id);
+        bool dr = bsflogoods.DeleteByIds(id, buser.GetLogin().UserID);
         if (dr) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除成功！')</script>"); Bind(); }
         else { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除失败！')</script>"); }
     }
