@@ -63,6 +63,10 @@ namespace EvreTix.Tests
             Assert.Equal("7.0|6.0|3|10.0|2027-02-12|2027-02-14|1|6.5,2|6,|1",
                 site.Sql("select Flo_Price||'|'||Flo_BookPrice||'|'||Flo_bookDay||'|'||Flo_FestlPrice||'|'||Flo_FestPeriod||'|'||Flo_UserPrice||'|'||Flo_UserType from ZL_UserFloral where ID=" + row));
             Assert.Equal("21.0|18.0|30.0", site.Sql("select LinPrice||'|'||BookPrice||'|'||FestlPrice from ZL_UserProduct where ID=" + product));
+            var rose = new Browser(site, "rose", "rose123");
+            rose.Get("/User/UserShop/FlowerModify.aspx?ID=" + row);
+            rose.Post(Form("txtPrice", "1", "EBtnSubmit", "保存"));
+            Assert.Equal("7.0", site.Sql("select Flo_Price from ZL_UserFloral where ID=" + row));
 
             shop.Get("/User/UserShop/SelectFlower.aspx");
             Assert.Contains("<td>普通会员:6.5；VIP会员:6；</td>", shop.Html);

@@ -141,7 +141,7 @@ public partial class User_UserShop_FlowerModify : System.Web.UI.Page
         if (ID > 0)
         {
             M_UserFloral uflo = buserflo.GetSelect(ID);
-            if (uflo != null)
+            if (uflo != null && uflo.UserId == buser.GetLogin().UserID)
             {
                 uflo.Flo_Price = DataConverter.CDouble(txtPrice.Text);
                 uflo.Flo_bookDay = DataConverter.CLng(txtBookDay.Text);
