@@ -23,7 +23,7 @@ namespace EvreTix.Tests
             Assert.Contains("data-id=\"" + gypsophila + "\" data-price=\"2\"", lily.Html);
             Assert.DoesNotContain("包装纸", lily.Html);
 
-            lily.Post(Form("hf_ids", rose + "," + lilyFlower + "," + gypsophila, "hf_nums", "3,0,2", "hf_price", "19.00", "txt_Blessing", "生日快乐,傻瓜", "btn", "放入购物车"));
+            lily.Post(Form("hf_ids", rose + "," + lilyFlower + "," + gypsophila, "hf_nums", "3,0,2", "hf_price", "0.01", "txt_Blessing", "生日快乐,傻瓜", "btn", "放入购物车"));
             string product = site.Sql("select max(ID) from ZL_UserProduct");
             Assert.Equal("/Store/StoreCart.aspx?types=1&SID=" + shop + "&id=" + product + "&Pronum=1", lily.Url);
             Assert.Equal("1|自助订花|19.0|1|1", site.Sql("select UserID||'|'||Proname||'|'||LinPrice||'|'||ProClass||'|'||ModelID from ZL_UserProduct where ID=" + product));

@@ -98,8 +98,8 @@ public partial class User_UserShop_SelfOrderFlowers : System.Web.UI.Page
             if (!string.IsNullOrEmpty(hf_ids.Value.Trim()))
             {
                 upModel.Priority = 1;
-                upModel.ShiPrice = DataConverter.CDecimal(hf_price.Value);
-                upModel.LinPrice = DataConverter.CDecimal(hf_price.Value);
+                upModel.ShiPrice = GetPrice();
+                upModel.LinPrice = upModel.ShiPrice;
             }
             //价格
             upModel.Preset = "1|0|0|{}";
@@ -193,6 +193,22 @@ public partial class User_UserShop_SelfOrderFlowers : System.Web.UI.Page
             Response.Redirect(url);
 
         }
+    }
+    /// <summary>
+    /// 按所选花材的价格与数量计算总价
+    /// </summary>
+    private decimal GetPrice()
+    {
+        decimal price = 0;
+        string[] bind = hf_ids.Value.Split(','); string[] bignum = hf_nums.Value.Split(',');
+        for (int i = 0; i < bind.Length && i < bignum.Length; i++)
+        {
+            if (DataConverter.CLng(bignum[i]) > 0)
+            {
+                price += (decimal)buserfloral.GetSelect(DataConverter.CLng(bind[i])).Flo_Price * DataConverter.CLng(bignum[i]);
+            }
+        }
+        return price;
     }
     private void addBindflo(int id)
     {
