@@ -39,9 +39,13 @@ namespace EvreTix.Tests
             Assert.Contains("location.href='/store/StockOrderOver.aspx?OrderCode=" + orderNo + "'", html);
             Assert.Equal("40.0|40.0|40.0|1|李四|北京|先生|女士|010-5678|13900000000|生日快乐|李四收|急速送达|10:00",
                 site.Sql("select Ordersamount||'|'||Specifiedprice||'|'||Freight||'|'||Invoiceneeds||'|'||Reuser||'|'||Diqu||'|'||Internalrecords||'|'||Ordermessage||'|'||Deveryinfo from ZL_Orderinfo where Userid=" + uid));
-            Assert.Equal("请尽快|/UploadFiles/iServer/" + picture + "|200|市外邮寄(40元)|0", site.Sql("select Remark from ZL_Orderinfo where Userid=" + uid));
+            string[] remark = site.Sql("select Remark from ZL_Orderinfo where Userid=" + uid).Split('|');
+            Assert.Equal("请尽快|200|市外邮寄(40元)|0", string.Join("|", remark[0], remark[2], remark[3], remark[4]));
+            Assert.Matches("^/UploadFiles/iServer/[^/]*" + picture + "$", remark[1]);
+            Assert.True(File.Exists(site.Root + remark[1]));
             Assert.StartsWith("CT", site.Sql("select Cartid from ZL_Cart where Userid=" + uid));
-            Assert.True(File.Exists(Path.Combine(site.Root, "UploadFiles", "iServer", picture)));
+            PlaceOrder(site.NewMember(out int other), picture);
+            Assert.NotEqual(remark[1], site.Sql("select Remark from ZL_Orderinfo where Userid=" + other).Split('|')[1]);
 
             PlaceOrder(member, "b.gif", mi: "1", time: "1", way: "1");
             Assert.Equal("0.0|0.0|20.0", site.Sql("select Ordersamount||'|'||Specifiedprice||'|'||Freight from ZL_Orderinfo where Userid=" + uid + " order by id desc limit 1"));
@@ -99,12 +103,13 @@ namespace EvreTix.Tests
             string counted = site.Sql("insert into ZL_UserProduct (UserID, Proname, Stock, JisuanFs) values (" + uid + ", '计件花束', 5, 1); select last_insert_rowid();");
             string uncounted = site.Sql("insert into ZL_UserProduct (UserID, Proname, Stock, JisuanFs) values (" + uid + ", '不计花束', 5, 0); select last_insert_rowid();");
             site.Sql("insert into ZL_CartPro (Orderlistid, ProID, Pronum, Shijia, AllMoney) values (" + id + ", " + counted + ", 2, 10, 20), (" + id + ", " + uncounted + ", 3, 10, 30)");
-            site.Sql("update ZL_Orderinfo set OrderStatus=1 where id=" + id);
+            site.Sql("update ZL_Orderinfo set OrderStatus=1, Rename='<i>a', Reuser='<i>b', Diqu='<i>c', Jiedao='<i>d', Email='<i>e', Invoice='<i>f', Phone='<i>g', MobileNum='<i>h' where id=" + id);
 
             var admin = new Browser(site, "admin", "admin123", admin: true);
             admin.Get("/User/UserShop/StoreOrder.aspx?id=" + id);
             Assert.Contains("<span id=\"Label29\">50.00</span>", admin.Html);
             Assert.Contains("<span id=\"Label31\">60元</span>", admin.Html);
+            Assert.DoesNotContain("<i>", admin.Html);
             foreach (string button in new[] { "Button13", "Button5", "Button11", "Button6" })
             {
                 admin.Get("/User/UserShop/StoreOrder.aspx?id=" + id);

@@ -23,7 +23,7 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         M_UserCart mcart = new M_UserCart();
         mcart.id = 0;
         mcart.Username = mu.UserName;
-        string Cartno = "CT" + System.Convert.ToString(DateTime.Now.Year) + System.Convert.ToString(DateTime.Now.Month) + System.Convert.ToString(DateTime.Now.Day) + System.Convert.ToString(DateTime.Now.Hour) + System.Convert.ToString(DateTime.Now.Minute) + System.Convert.ToString(DateTime.Now.Second) + System.Convert.ToString(DateTime.Now.Millisecond);
+        string Cartno = "CT" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + mu.UserID;
         mcart.Cartid = Cartno.ToString();
         mcart.Userid = DataConverter.CLng(mu.UserID);
         mcart.Addtime = DateTime.Now;
@@ -33,7 +33,7 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         mcart.Pronum = 0;
         ACl.Add(mcart);
 
-        string orderno = "DD" + System.Convert.ToString(DateTime.Now.Year) + System.Convert.ToString(DateTime.Now.Month) + System.Convert.ToString(DateTime.Now.Day) + System.Convert.ToString(DateTime.Now.Hour) + System.Convert.ToString(DateTime.Now.Minute) + System.Convert.ToString(DateTime.Now.Second) + System.Convert.ToString(DateTime.Now.Millisecond);
+        string orderno = "DD" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + mu.UserID;
         M_UserOrderList morder = new M_UserOrderList();
         morder.id = 0;
         morder.Receiver = BaseClass.Htmlcode(ordername.Text);
@@ -152,6 +152,7 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         {
             fileName = System.IO.Path.GetFileName(this.FileUpload1.FileName);
             fileExt = System.IO.Path.GetExtension(fileName).ToLower();
+            fileName = buser.GetLogin().UserID + "_" + Context.Timestamp.ToString("yyyyMMddHHmmssfff") + "_" + fileName;
             strPath = "/UploadFiles/iServer/" + fileName;
             for (int i = 0; i < tmpExt.Length; i++)
             {
@@ -168,6 +169,7 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
             {
                 ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "你的文件过大,单个附件小于 500KB");
                 strPath = "错误";
+                j = false;
             }
         }
         if (j)

@@ -43,8 +43,8 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
             string OrderNo = models.OrderNo.ToString();
             Label1.Text = Label1.Text + "（订单编号：" + OrderNo + "）";
             //商品信息
-            Reuser.Text = models.Reuser.ToString();
-            Rename.Text = models.Rename.ToString();
+            Reuser.Text = HttpUtility.HtmlEncode(models.Reuser);
+            Rename.Text = HttpUtility.HtmlEncode(models.Rename);
             if (models.OrderStatus == 1)
             {
                 OrderStatus.Text = "<font color=blue>已经确认</font>";
@@ -207,11 +207,11 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
             id = models.Payment;
             Pay.GetPayPlatByid(id);
             //配送信息
-            Reusers.Text = models.Reuser.ToString();
-            Jiedao.Text = models.Diqu.ToString();
-            txtAdd.Text = models.Jiedao.ToString();
-            Email.Text = models.Email.ToString();
-            Invoice.Text = models.Invoice.ToString();
+            Reusers.Text = HttpUtility.HtmlEncode(models.Reuser);
+            Jiedao.Text = HttpUtility.HtmlEncode(models.Diqu);
+            txtAdd.Text = HttpUtility.HtmlEncode(models.Jiedao);
+            Email.Text = HttpUtility.HtmlEncode(models.Email);
+            Invoice.Text = HttpUtility.HtmlEncode(models.Invoice);
             lblDinName.Text = HttpUtility.HtmlEncode(models.Receiver);
             string[] innerRecord = models.Internalrecords.Split('|');
             if (innerRecord != null && innerRecord.Length > 3)
@@ -242,8 +242,8 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
                 Deliverytime.Text += "---服务时间：" + HttpUtility.HtmlEncode(deveTime);
             }
             dll.GetSelect(models.Delivery);
-            Phone.Text = models.Phone.ToString();
-            Mobile.Text = models.MobileNum;
+            Phone.Text = HttpUtility.HtmlEncode(models.Phone);
+            Mobile.Text = HttpUtility.HtmlEncode(models.MobileNum);
             DataTable dt = cpl.GetCartProOrderID(cid);
             DataView dv = dt.DefaultView;
             DataTable dt2 = dv.ToTable(false, new string[] { "Shijia", "Pronum" });
