@@ -104,6 +104,9 @@ namespace EvreTix.Tests
             user.PostBack(Target(user.Html, "GridView4$ctl02$LinkDel"));
             Assert.Contains("alert('你只能删除或修改自己的商品')", user.Html);
 
+            partner.Get(page + "PUser");
+            partner.PostBack(Target(partner.Html, "LinkButton4"));
+            Assert.Contains("name=\"GridView4$ctl02$TextBox1\"", partner.Html);
             user.PostBack("LinkUser3");
             Assert.Contains("alert('以锁定')", user.Html);
             user.PostBack(Target(user.Html, "GridView2$ctl02$LinkDel"));
