@@ -23,8 +23,8 @@ public partial class User_UserShop_FloGoodsManage : System.Web.UI.Page
         buser.CheckIsLogin();
         if (!Page.IsPostBack)
         {
-            string mun = Request.QueryString["menu"];
-            if (!string.IsNullOrEmpty(mun) && mun == "del")
+            string menu = Request.QueryString["menu"];
+            if (!string.IsNullOrEmpty(menu) && menu == "del")
             {
 
                 int id = DataConverter.CLng(Request.QueryString["id"]);

@@ -84,7 +84,7 @@ public partial class User_UserShop_FlowerManage : System.Web.UI.Page
                     mapp.Flo_Price = DataConverter.CDouble(dr["Flo_Price"]);
                     mapp.Flo_bookDay = DataConverter.CLng(dr["Flo_bookDay"]);
                     mapp.Flo_BookPrice = DataConverter.CDouble(dr["Flo_BookPrice"]);
-                    mapp.Flo_FestlPrice = DataConverter.CDouble(dr["Flo_FestlPrice"].ToString());
+                    mapp.Flo_FestlPrice = DataConverter.CDouble(dr["Flo_FestlPrice"]);
                     mapp.Flo_FestPeriod = (dr["Flo_FestPeriod"]).ToString();
                     mapp.Flo_UserPrice = (dr["Flo_UserPrice"]).ToString();
                     mapp.Flo_UserType = DataConverter.CLng(dr["Flo_UserType"]);
@@ -225,27 +225,27 @@ public partial class User_UserShop_FlowerManage : System.Web.UI.Page
     private bool Getpass()
     {
         M_UserInfo UserMod = buser.GetLogin();
-        string passwrod = StringHelper.MD5(pass.Text);
+        string password = StringHelper.MD5(pass.Text);
         if (UserMod.salt != null)
         {
             if (UserMod.salt != "")
             {
                 if (StringHelper.MD5DZ(StringHelper.MD5DZ(pass.Text) + UserMod.salt) == UserMod.UserPwd)
                 {
-                    passwrod = UserMod.UserPwd;
+                    password = UserMod.UserPwd;
                 }
             }
             else
             {
                 if (pass.Text.Length >= 16 && UserMod.UserPwd.Substring(8, 16) == pass.Text)
                 {
-                    passwrod = UserMod.UserPwd;
+                    password = UserMod.UserPwd;
                 }
             }
         }
         else if (pass.Text.Length >= 16 && UserMod.UserPwd.Substring(8, 16) == pass.Text)
         {
-            passwrod = UserMod.UserPwd;
+            password = UserMod.UserPwd;
         }
         if (StringHelper.ValidateMD5(UserMod.UserPwd, StringHelper.MD5(pass.Text)))
         {

@@ -76,12 +76,11 @@ public partial class User_UserShop_SelectFlower : System.Web.UI.Page
             Allnum.Text = dt.DefaultView.Count.ToString();
         }
         int sumPage = pds.PageCount;
-        int nowCurrentPage = pds.CurrentPageIndex;
-        int nextPage = ThisPageNow - 1;
-        int downPage = ThisPageNow + 1;
+        int prevPage = ThisPageNow - 1;
+        int nextPage = ThisPageNow + 1;
         if ((sumPage <= ThisPageNow))
         {
-            downPage = sumPage;
+            nextPage = sumPage;
             Downpage.Enabled = false;
         }
         else
@@ -89,9 +88,9 @@ public partial class User_UserShop_SelectFlower : System.Web.UI.Page
             Downpage.Enabled = true;
 
         }
-        if ((nextPage <= 0))
+        if ((prevPage <= 0))
         {
-            nextPage = 0;
+            prevPage = 0;
             Nextpage.Enabled = false;
         }
         else
@@ -102,8 +101,8 @@ public partial class User_UserShop_SelectFlower : System.Web.UI.Page
         string keywordParam = HttpUtility.UrlEncode(keyword ?? "");
         string typeParam = HttpUtility.UrlEncode(Request.QueryString["type"] ?? "");
         Toppage.Text = "<a href=?Currentpage=0&keyword=" + keywordParam + "&txtPage=" + pds.PageSize + "&type="+ typeParam +">首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + nextPage.ToString() + "&keyword=" + keywordParam + "&txtPage=" + pds.PageSize + "&type=" + typeParam +">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + downPage.ToString() + "&keyword=" + keywordParam + "&txtPage=" + pds.PageSize + "&type=" + typeParam +">下一页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + prevPage.ToString() + "&keyword=" + keywordParam + "&txtPage=" + pds.PageSize + "&type=" + typeParam +">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + nextPage.ToString() + "&keyword=" + keywordParam + "&txtPage=" + pds.PageSize + "&type=" + typeParam +">下一页</a>";
         Endpage.Text = "<a href=?Currentpage=" + sumPage.ToString() + "&keyword=" + keywordParam + "&txtPage=" + pds.PageSize + "&type=" + typeParam +">尾页</a>";
         Nowpage.Text = ThisPageNow.ToString();
         txtPage.Text = pds.PageSize.ToString();
@@ -140,29 +139,29 @@ public partial class User_UserShop_SelectFlower : System.Web.UI.Page
     /// <summary>
     /// 获取缩略图
     /// </summary>
-    /// <param name="type"></param>
+    /// <param name="url"></param>
     /// <returns></returns>
-    public string getproimg(string type)
+    public string getproimg(string url)
     {
-        string usertype = "";
-        if (!string.IsNullOrEmpty(type)) { type = type.ToLower(); }
-        if (!string.IsNullOrEmpty(type))
+        string img = "";
+        if (!string.IsNullOrEmpty(url)) { url = url.ToLower(); }
+        if (!string.IsNullOrEmpty(url))
         {
 
-            if (type.IndexOf(".gif") > -1 || type.IndexOf(".jpg") > -1 || type.IndexOf(".png") > -1)
+            if (url.IndexOf(".gif") > -1 || url.IndexOf(".jpg") > -1 || url.IndexOf(".png") > -1)
             {
-                usertype = "<img src=../../" + type + " border=0 width=60 height=45>";
+                img = "<img src=../../" + url + " border=0 width=60 height=45>";
             }
             else
             {
-                usertype = "<img src=../../UploadFiles/nopic.gif border=0 width=60 height=45>";
+                img = "<img src=../../UploadFiles/nopic.gif border=0 width=60 height=45>";
             }
         }
         else
         {
-            usertype = "<img src=../../UploadFiles/nopic.gif border=0 width=60 height=45>";
+            img = "<img src=../../UploadFiles/nopic.gif border=0 width=60 height=45>";
         }
-        return usertype;
+        return img;
     }
     /// <summary>
     /// 获取会员价格

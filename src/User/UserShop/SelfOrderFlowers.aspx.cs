@@ -16,7 +16,7 @@ public partial class User_UserShop_SelfOrderFlowers : System.Web.UI.Page
 {
     B_UserFloral buserfloral = new B_UserFloral();
     B_UserProduct pro = new B_UserProduct();
-    B_BindFlolar binfl = new B_BindFlolar();
+    B_BindFlolar bbindFlolar = new B_BindFlolar();
     B_User buser = new B_User();
     B_UserProduct buserprod = new B_UserProduct();
     protected B_Model bmode = new B_Model();
@@ -200,33 +200,33 @@ public partial class User_UserShop_SelfOrderFlowers : System.Web.UI.Page
     private decimal GetPrice()
     {
         decimal price = 0;
-        string[] bind = hf_ids.Value.Split(','); string[] bignum = hf_nums.Value.Split(',');
-        for (int i = 0; i < bind.Length && i < bignum.Length; i++)
+        string[] bind = hf_ids.Value.Split(','); string[] nums = hf_nums.Value.Split(',');
+        for (int i = 0; i < bind.Length && i < nums.Length; i++)
         {
-            if (DataConverter.CLng(bignum[i]) > 0)
+            if (DataConverter.CLng(nums[i]) > 0)
             {
-                price += (decimal)buserfloral.GetSelect(DataConverter.CLng(bind[i])).Flo_Price * DataConverter.CLng(bignum[i]);
+                price += (decimal)buserfloral.GetSelect(DataConverter.CLng(bind[i])).Flo_Price * DataConverter.CLng(nums[i]);
             }
         }
         return price;
     }
     private void addBindflo(int id)
     {
-        string ids = hf_ids.Value; string[] bind = ids.Split(','); string[] bignum = hf_nums.Value.Split(',');
+        string ids = hf_ids.Value; string[] bind = ids.Split(','); string[] nums = hf_nums.Value.Split(',');
         if (bind != null && bind.Length > 0)
         {
-            binfl.DeleteBySid(id);
+            bbindFlolar.DeleteBySid(id);
             for (int i = 0; i < bind.Length; i++)
             {
-                if (DataConverter.CLng(bind[i]) > 0 && DataConverter.CLng(bignum[i]) > 0)
+                if (DataConverter.CLng(bind[i]) > 0 && DataConverter.CLng(nums[i]) > 0)
                 {
                     M_BindFlolar mbflolar = new M_BindFlolar();
                     mbflolar.Addtime = DateTime.Now;
                     mbflolar.BindSid = DataConverter.CLng(bind[i]);
                     mbflolar.Shopid = id;
-                    mbflolar.SNum = DataConverter.CLng(bignum[i]);
+                    mbflolar.SNum = DataConverter.CLng(nums[i]);
                     mbflolar.Userid = buser.GetLogin().UserID;
-                    binfl.GetInsert(mbflolar);
+                    bbindFlolar.GetInsert(mbflolar);
                 }
             }
         }

@@ -11,14 +11,14 @@ using EvreTix.BLL;
 /// </summary>
 public partial class User_UserShop_ShopLeft : System.Web.UI.Page
 {
-    B_User ull = new B_User();
+    B_User buser = new B_User();
     protected void Page_Load(object sender, EventArgs e)
     {
         if (!Page.IsPostBack)
         {
-            a1.HRef = "../../Space/Default.aspx?id=" + ull.GetLogin().UserID;
-            a2.HRef = "../../Space/list.aspx?id=" + ull.GetLogin().UserID;
-            a3.HRef = "../../Space/about.aspx?id=" + ull.GetLogin().UserID;
+            a1.HRef = "../../Space/Default.aspx?id=" + buser.GetLogin().UserID;
+            a2.HRef = "../../Space/list.aspx?id=" + buser.GetLogin().UserID;
+            a3.HRef = "../../Space/about.aspx?id=" + buser.GetLogin().UserID;
         }
     }
 }
