@@ -9,9 +9,9 @@ using EvreTix.BLL;
 
 public partial class User_UserShop_OrderPri : System.Web.UI.Page
 {
-    B_UserOrderList buseorder = new B_UserOrderList();
-    B_UserCart ACl = new B_UserCart();
-    B_UserProduct buerprod = new B_UserProduct();
+    B_UserOrderList buserorder = new B_UserOrderList();
+    B_UserCart bcart = new B_UserCart();
+    B_UserProduct buserprod = new B_UserProduct();
     B_User buser = new B_User();
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -24,14 +24,14 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         mcart.id = 0;
         mcart.Username = mu.UserName;
         string Cartno = "CT" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + mu.UserID;
-        mcart.Cartid = Cartno.ToString();
-        mcart.Userid = DataConverter.CLng(mu.UserID);
+        mcart.Cartid = Cartno;
+        mcart.Userid = mu.UserID;
         mcart.Addtime = DateTime.Now;
         mcart.ColonelTime = DateTime.Now;
         mcart.Getip = this.getIP();
         mcart.AllMoney = 0;
         mcart.Pronum = 0;
-        ACl.Add(mcart);
+        bcart.Add(mcart);
 
         string orderno = "DD" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + mu.UserID;
         M_UserOrderList morder = new M_UserOrderList();
@@ -39,7 +39,7 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         morder.Receiver = BaseClass.Htmlcode(ordername.Text);
         morder.Jiedao = BaseClass.Htmlcode(floAdd.Text);
         morder.Email = BaseClass.Htmlcode(mu.Email);
-        morder.Payment = DataConverter.CLng(0);
+        morder.Payment = 0;
         morder.Invoice = BaseClass.Htmlcode(txtf.Text);
         morder.ColonelTime = DateTime.Now;
         if (IsTic.Value == "0")
@@ -108,11 +108,11 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
         morder.packID = 0;
         morder.AddTime = System.DateTime.Now;
         morder.AddUser = buser.GetLogin().UserName;
-        morder.Userid = DataConverter.CLng(mu.UserID);
-        if (buseorder.Add(morder))
+        morder.Userid = mu.UserID;
+        if (buserorder.Add(morder))
         {
-            DataTable Acartdt = ACl.FondCartno(Cartno);
-            DataTable dt = buseorder.GetOrderbyOrderNo(orderno);
+            DataTable Acartdt = bcart.FondCartno(Cartno);
+            DataTable dt = buserorder.GetOrderbyOrderNo(orderno);
             if (dt.Rows.Count > 0)
             {
                 int oid = DataConverter.CLng(dt.Rows[0]["id"]);//客户订单ID

@@ -40,7 +40,7 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
         if (oll.FondOrder(cid) == true)
         {
             M_UserOrderList models = oll.GetOrderListByid(cid);
-            string OrderNo = models.OrderNo.ToString();
+            string OrderNo = models.OrderNo;
             Label1.Text = Label1.Text + "（订单编号：" + OrderNo + "）";
             //商品信息
             Reuser.Text = HttpUtility.HtmlEncode(models.Reuser);
@@ -67,8 +67,8 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
                 spFlo.InnerHtml = "<img src='" + HttpUtility.HtmlEncode(strs[1]) + "' >";
                 spPrice.InnerText = strs[2];
                 spQue.InnerText = strs[3];
-                string isInvoce = strs.Length > 4 ? strs[4] : "";
-                if (isInvoce.Trim() == "是")
+                string isInvoice = strs.Length > 4 ? strs[4] : "";
+                if (isInvoice.Trim() == "是")
                 {
                     tip.InnerHtml = "发票：需要邮寄";
                 }
@@ -194,8 +194,7 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
                 Button12.Enabled = false;
                 btn3.Enabled = false;
             }//无效订单
-            int SettleNum = models.Settle;
-            if (SettleNum == 1)//已结清
+            if (models.Settle == 1)//已结清
             {
                 Button5.Enabled = false;
                 Button6.Enabled = false;
@@ -280,8 +279,8 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
             Receivablesamounttotal = Math.Round(Receivablesamounttotal, 2);
             string Receivablesamount = Receivablesamounttotal.ToString();
 
-            Label29.Text = shangpinshijia.ToString();
-            Label30.Text = peisongfeiyong.ToString();
+            Label29.Text = shangpinshijia;
+            Label30.Text = peisongfeiyong;
             if (Totalprice.IndexOf(".") == -1)
             {
                 Totalprice = Totalprice + ".00";
@@ -292,7 +291,7 @@ public partial class User_UserShop_StoreOrder : System.Web.UI.Page
                 Receivablesamount = Receivablesamount + ".00";
 
             }
-            Label28.Text = Receivablesamount.ToString() + "元";
+            Label28.Text = Receivablesamount + "元";
         }
         else
         {
