@@ -101,7 +101,7 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
         RepNodeBind2();
     }
 
-    //删出数字
+    //删除数字
     protected void LinkButton3_Click(object sender, EventArgs e)
     {
         LinkButton lbt = (LinkButton)sender;
@@ -117,13 +117,12 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
    //修改数字OK->确定
     protected void Button5_Click(object sender, EventArgs e)
     {
-        Button Button1 = (Button)sender;
-        GridViewRow Item = (GridViewRow)Button1.NamingContainer;
-        LinkButton LinkButton2 = (LinkButton)GridView2.Rows[Item.RowIndex].FindControl("LinkButton2");
-        DataTable dr = (DataTable)ViewState["user1"];
-        dr.Rows[Item.RowIndex]["Num"] = ((TextBox)GridView2.Rows[Item.RowIndex].FindControl("TextBox1")).Text;
+        Button btn = (Button)sender;
+        GridViewRow Item = (GridViewRow)btn.NamingContainer;
+        DataTable dt = (DataTable)ViewState["user1"];
+        dt.Rows[Item.RowIndex]["Num"] = ((TextBox)GridView2.Rows[Item.RowIndex].FindControl("TextBox1")).Text;
         GridView2.EditIndex = -1;
-        ViewState["user1"] = dr;
+        ViewState["user1"] = dt;
         RepNodeBind2();
     }
 
@@ -137,7 +136,7 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
         RepNodeBind4();
     }
 
-    //删出数字
+    //删除数字
     protected void LinkButton5_Click(object sender, EventArgs e)
     {
         LinkButton lbt = (LinkButton)sender;
@@ -151,13 +150,12 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
     //修改数字OK->确定
     protected void Button6_Click(object sender, EventArgs e)
     {
-        Button Button1 = (Button)sender;
-        GridViewRow Item = (GridViewRow)Button1.NamingContainer;
-        LinkButton LinkButton2 = (LinkButton)GridView4.Rows[Item.RowIndex].FindControl("LinkButton2");
-        DataTable dr = (DataTable)ViewState["user2"];
-        dr.Rows[Item.RowIndex]["Num"] = ((TextBox)GridView4.Rows[Item.RowIndex].FindControl("TextBox1")).Text;
+        Button btn = (Button)sender;
+        GridViewRow Item = (GridViewRow)btn.NamingContainer;
+        DataTable dt = (DataTable)ViewState["user2"];
+        dt.Rows[Item.RowIndex]["Num"] = ((TextBox)GridView4.Rows[Item.RowIndex].FindControl("TextBox1")).Text;
         GridView4.EditIndex = -1;
-        ViewState["user2"] = dr;
+        ViewState["user2"] = dt;
         RepNodeBind4();
     }
     protected void Egv_PageIndexChanging(object sender, GridViewPageEventArgs e)
@@ -242,7 +240,6 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
             CheckBox chkbox = (CheckBox)GridView1.Rows[i].FindControl("chkSel1");
             if (chkbox.Checked == true)
             {
-                int ifg = System.Convert.ToInt32(this.GridView1.DataKeys[i].Value);
                 Label prodID = (Label)GridView1.Rows[i].FindControl("Label1a");
                 Label prodName = (Label)GridView1.Rows[i].FindControl("Label2a");
                 Label Price = (Label)GridView1.Rows[i].FindControl("Label3a");
@@ -276,7 +273,6 @@ public partial class User_UserShop_ApplicationPro : System.Web.UI.Page
             CheckBox chkbox = (CheckBox)GridView3.Rows[i].FindControl("chkSel3");
             if (chkbox.Checked == true)
             {
-                int ifg = System.Convert.ToInt32(this.GridView3.DataKeys[i].Value);
                 Label prodID = (Label)GridView3.Rows[i].FindControl("Label1a");
                 Label prodName = (Label)GridView3.Rows[i].FindControl("Label2a");
                 Label Price = (Label)GridView3.Rows[i].FindControl("Label3a");

@@ -19,7 +19,7 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
             buser.CheckIsLogin();
             int login = buser.GetLogin().UserID;
             int cid = string.IsNullOrEmpty(Request.QueryString["C_ID"]) ? 0 : DataConverter.CLng(Request.QueryString["C_ID"]);
-            string menu = string.IsNullOrEmpty(Request.QueryString["menu"]) ? "0" : Request.QueryString["menu"].ToString();
+            string menu = string.IsNullOrEmpty(Request.QueryString["menu"]) ? "0" : Request.QueryString["menu"];
             if (cid == 0 || menu == "0")
             {
                 function.WriteErrMsg("缺少用户ID参数！");
@@ -125,12 +125,12 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
     private void RepNodeBind2()
     {
         DataTable dt = cll.SelectAll(DataConverter.CLng(HiddenExID.Value), 4);
-        double mum = 0;
-        foreach (DataRow da in dt.Rows)
+        double total = 0;
+        foreach (DataRow drow in dt.Rows)
         {
-            mum = mum + DataConverter.CDouble(da["Price"]) * DataConverter.CDouble(da["Num"]);
+            total = total + DataConverter.CDouble(drow["Price"]) * DataConverter.CDouble(drow["Num"]);
         }
-        Label1.Text = "&gt;&gt;总价值为:" + mum.ToString();
+        Label1.Text = "&gt;&gt;总价值为:" + total.ToString();
         GridView2.DataSource = dt;
         GridView2.DataKeyNames = new string[] { "P_ID" };
         GridView2.DataBind();
@@ -138,12 +138,12 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
     private void RepNodeBind4()
     {
         DataTable dt = cll.SelectAll(DataConverter.CLng(HiddenExID.Value), 5);
-        double mum = 0;
-        foreach (DataRow da in dt.Rows)
+        double total = 0;
+        foreach (DataRow drow in dt.Rows)
         {
-            mum = mum + DataConverter.CDouble(da["Price"]) * DataConverter.CDouble(da["Num"]);
+            total = total + DataConverter.CDouble(drow["Price"]) * DataConverter.CDouble(drow["Num"]);
         }
-        Label2.Text = "&gt;&gt;总价值为:" + mum.ToString();
+        Label2.Text = "&gt;&gt;总价值为:" + total.ToString();
         GridView4.DataSource = dt;
         GridView4.DataKeyNames = new string[] { "P_ID" };
         GridView4.DataBind();
@@ -249,10 +249,7 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
                     CheckBox m = (CheckBox)(GridView1.Rows[i].FindControl("chkSel1"));
                     if (m.Checked)
                     {
-                        int id = Convert.ToInt32(GridView1.DataKeys[i].Value);
                         Label label = (Label)(GridView1.Rows[i].FindControl("Label1a"));
-                        Label label2 = (Label)(GridView1.Rows[i].FindControl("Label2a"));
-                        Label label3 = (Label)(GridView1.Rows[i].FindControl("Label3a"));
                         M_ChangeProduct model = new M_ChangeProduct();
                         model.prodID = DataConverter.CLng(label.Text);
                         model.ExChangeID = DataConverter.CLng(HiddenExID.Value);
@@ -277,10 +274,7 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
                 CheckBox m = (CheckBox)(GridView3.Rows[i].FindControl("chkSel3"));
                 if (m.Checked)
                 {
-                    int id = Convert.ToInt32(GridView3.DataKeys[i].Value);
                     Label label = (Label)(GridView3.Rows[i].FindControl("Label1a"));
-                    Label label2 = (Label)(GridView3.Rows[i].FindControl("Label2a"));
-                    Label label3 = (Label)(GridView3.Rows[i].FindControl("Label3a"));
                     M_ChangeProduct model = new M_ChangeProduct();
                     model.prodID = DataConverter.CLng(label.Text);
                     model.ExChangeID = DataConverter.CLng(HiddenExID.Value);
@@ -295,49 +289,48 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
     /// <summary>
     /// 状态判断
     /// </summary>
-    public string chang(int dd, int type)
+    public string chang(int state, int type)
     {
-        string name = "";
         switch (type)
         {
             case 1:
-                if (dd == 1)
+                if (state == 1)
                 {
-                    return name = "<span style='color:#FF0000;'>你同意交换</span>";
+                    return "<span style='color:#FF0000;'>你同意交换</span>";
                 }
                 else
                 {
-                    return name = "<span style='color:#339900;'>你不同意交换</span>";
+                    return "<span style='color:#339900;'>你不同意交换</span>";
                 }
             case 2:
-                if (dd == 1)
+                if (state == 1)
                 {
-                    return name = "<span style='color:#FF0000;'>对方同意交换</span>";
+                    return "<span style='color:#FF0000;'>对方同意交换</span>";
                 }
                 else
                 {
-                    return name = "<span style='color:#339900;'>对方不同意交换</span>";
+                    return "<span style='color:#339900;'>对方不同意交换</span>";
                 }
             case 3:
-                if (dd == 1)
+                if (state == 1)
                 {
-                    return name = "<span style='color:#FF0000;'>你已锁定</span>";
+                    return "<span style='color:#FF0000;'>你已锁定</span>";
                 }
                 else
                 {
-                    return name = "<span style='color:#339900;'>你未锁定</span>";
+                    return "<span style='color:#339900;'>你未锁定</span>";
                 }
             case 4:
-                if (dd == 1)
+                if (state == 1)
                 {
-                    return name = "<span style='color:#FF0000;'>对方锁定</span>";
+                    return "<span style='color:#FF0000;'>对方锁定</span>";
                 }
                 else
                 {
-                    return name = "<span style='color:#339900;'>对方未锁定</span>";
+                    return "<span style='color:#339900;'>对方未锁定</span>";
                 }
             default:
-                return name;
+                return "";
         }
     }
     protected void LinkUser3_Click(object sender, EventArgs e)
@@ -563,40 +556,36 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
             CurrentPage = 1;
         }
         DataTable dt = Tll.SelectAll(DataConverter.CLng(HiddenExID.Value), 1);
-        PagedDataSource pdf = new PagedDataSource();
-        pdf.DataSource = dt.DefaultView;
-        pdf.AllowPaging = true;
-        pdf.PageSize = 12;
-        pdf.CurrentPageIndex = CurrentPage - 1;
+        PagedDataSource pds = new PagedDataSource();
+        pds.DataSource = dt.DefaultView;
+        pds.AllowPaging = true;
+        pds.PageSize = 12;
+        pds.CurrentPageIndex = CurrentPage - 1;
 
 
-        Repeater1.DataSource = pdf;
+        Repeater1.DataSource = pds;
         Repeater1.DataBind();
 
 
         Allnum.Text = dt.DefaultView.Count.ToString(); //总的记录数 
         int PageCount;//总的页数数
-        int PageSizeCount;
-        PageCount = pdf.PageCount;
-        PageSizeCount = pdf.CurrentPageIndex;//当前页数
-        int CurrPage;
-        CurrPage = CurrentPage - 1;
-        int pagenext;
-        pagenext = CurrentPage + 1;
-        int Last;
-        Last = PageCount;
+        PageCount = pds.PageCount;
+        int prevpage;
+        prevpage = CurrentPage - 1;
+        int nextpage;
+        nextpage = CurrentPage + 1;
         if (PageCount <= CurrentPage)
         {
-            pagenext = PageCount;
+            nextpage = PageCount;
             Downpage.Enabled = false;
         }
         else
         {
             Downpage.Enabled = true;
         }
-        if (CurrPage <= 0)
+        if (prevpage <= 0)
         {
-            CurrPage = 0;
+            prevpage = 0;
             Nextpage.Enabled = false;
         }
         else
@@ -605,12 +594,12 @@ public partial class User_UserShop_ChangeProduct : System.Web.UI.Page
         }
 
         Toppage.Text = "<a href=?Currentpage=0&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">首页</a>";
-        Nextpage.Text = "<a href=?Currentpage=" + (CurrPage).ToString() + "&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">上一页</a>";
-        Downpage.Text = "<a href=?Currentpage=" + (pagenext).ToString() + "&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">下一页</a>";
-        Endpage.Text = "<a href=?Currentpage=" + (Last).ToString() + "&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">尾页</a>";
+        Nextpage.Text = "<a href=?Currentpage=" + prevpage.ToString() + "&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">上一页</a>";
+        Downpage.Text = "<a href=?Currentpage=" + nextpage.ToString() + "&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">下一页</a>";
+        Endpage.Text = "<a href=?Currentpage=" + PageCount.ToString() + "&menu=" + HiddenMenu.Value + "&C_ID=" + HiddenExID.Value + ">尾页</a>";
         Nowpage.Text = CurrentPage.ToString();
         PageSize.Text = PageCount.ToString();
-        pagess.Text = pdf.PageSize.ToString();
+        pagess.Text = pds.PageSize.ToString();
         if (!this.Page.IsPostBack)
         {
             for (int i = 1; i <= PageCount; i++)
