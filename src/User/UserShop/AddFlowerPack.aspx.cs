@@ -38,7 +38,7 @@ public partial class User_UserShop_AddFlowerPack : System.Web.UI.Page
             }
         }
     }
-    private int sel()
+    private int GetStoreID()
     {
         B_ModelField bf = new B_ModelField();
         DataTable dt = bf.SelectTableName("ZL_Store_Flower", "where UserId=" + buser.GetLogin().UserID);
@@ -61,7 +61,7 @@ public partial class User_UserShop_AddFlowerPack : System.Web.UI.Page
         info.PackName = paname.Text;
         info.PackPrice = DataConverter.CDouble(txtprice.Text);
         info.Remark = remark.Text;
-        info.SID = sel();
+        info.SID = GetStoreID();
         info.UserID = userId;
         if (info.ID > 0)
         {

@@ -28,8 +28,8 @@ public partial class User_UserShop_FloGoodsManage : System.Web.UI.Page
             {
 
                 int id = DataConverter.CLng(Request.QueryString["id"]);
-                bool dr = bsflogoods.DeleteByGroupID(id, buser.GetLogin().UserID);
-                if (dr) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除成功！')</script>"); }
+                bool deleted = bsflogoods.DeleteByGroupID(id, buser.GetLogin().UserID);
+                if (deleted) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除成功！')</script>"); }
             }
             Bind();
             LblSiteName.Text = SiteConfig.SiteInfo.SiteName;
@@ -61,8 +61,8 @@ public partial class User_UserShop_FloGoodsManage : System.Web.UI.Page
     protected void Button3_Click(object sender, EventArgs e)
     {
         string id = Request.Form["Item"];
-        bool dr = bsflogoods.DeleteByIds(id, buser.GetLogin().UserID);
-        if (dr) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除成功！')</script>"); Bind(); }
+        bool deleted = bsflogoods.DeleteByIds(id, buser.GetLogin().UserID);
+        if (deleted) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除成功！')</script>"); Bind(); }
         else { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('删除失败！')</script>"); }
     }
 }

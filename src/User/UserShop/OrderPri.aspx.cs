@@ -142,7 +142,7 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
     }
     public string getFilePath()
     {
-        bool j = false;
+        bool canSave = false;
         string strPath = "";
         string fileExt = "";
         string fileName = "";
@@ -158,21 +158,21 @@ public partial class User_UserShop_OrderPri : System.Web.UI.Page
             {
                 if (fileExt == "." + tmpExt[i])
                 {
-                    j = true;
+                    canSave = true;
                 }
             }
-            if (j && !IsInFolder(savepath, fileName))
+            if (canSave && !IsInFolder(savepath, fileName))
             {
-                j = false;
+                canSave = false;
             }
             if (FileUpload1.PostedFile.ContentLength > 512000)
             {
                 ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "你的文件过大,单个附件小于 500KB");
                 strPath = "错误";
-                j = false;
+                canSave = false;
             }
         }
-        if (j)
+        if (canSave)
         {
             try
             {

@@ -68,7 +68,7 @@ public partial class User_UserShop_UpdateFlowerEn : System.Web.UI.Page
     protected void btn_Click(object sender, EventArgs e)
     {
         //reppei
-        bool binde = true;
+        bool saved = true;
         for (int i = 0; i < reppei.Items.Count; i++)
         {
             HiddenField fid = reppei.Items[i].FindControl("hffid") as HiddenField;
@@ -80,7 +80,7 @@ public partial class User_UserShop_UpdateFlowerEn : System.Web.UI.Page
             mu.UpdateTime = DateTime.Now;
             mu.isEnougth = cbox.Checked ? 0 : 1;
             mu.UserId = buser.GetLogin().UserID;
-            binde = buserflo.GetInserORUpdat(mu) && binde;
+            saved = buserflo.GetInserORUpdat(mu) && saved;
         }
         for (int i = 0; i < repter.Items.Count; i++)
         {
@@ -93,9 +93,9 @@ public partial class User_UserShop_UpdateFlowerEn : System.Web.UI.Page
             mu.UpdateTime = DateTime.Now;
             mu.isEnougth = cbox.Checked ? 0 : 1;
             mu.UserId = buser.GetLogin().UserID;
-            binde = buserflo.GetInserORUpdat(mu) && binde;
+            saved = buserflo.GetInserORUpdat(mu) && saved;
         }
-        if (binde) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('修改成功');</script>"); }
+        if (saved) { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('修改成功');</script>"); }
         else { ClientScript.RegisterClientScriptBlock(this.GetType(), "script", "<script>alert('修改失败');</script>"); }
     }
 }
